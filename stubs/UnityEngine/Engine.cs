@@ -29,6 +29,7 @@ namespace UnityEngine
             Time.time = Time.deltaTime = 0;
             Time.timeScale = 1;
             Time.frameCount = 0;
+            Application.quitRequested = false;
         }
 
         // One frame of dt seconds: Awake for new components, Start before the first Update, then
@@ -69,15 +70,19 @@ namespace UnityEngine
                 if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && c.gameObject.activeSelf) call((MonoBehaviour)c);
         }
 
+        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
         internal static void Call(Component c, string method, params object[] args)
         {
-            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                if (m.Name == method && m.GetParameters().Length == args.Length)
-                {
-                    try { m.Invoke(c, args); }
-                    catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-                    return;
-                }
+            string key = c.GetType().FullName + "." + method + "/" + args.Length;
+            MethodInfo m;
+            if (!methods.TryGetValue(key, out m))
+                foreach (MethodInfo found in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (found.Name == method && found.GetParameters().Length == args.Length) methods[key] = m = found;
+            if (m == null) methods[key] = null;
+            else
+                try { m.Invoke(c, args); }
+                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
 
         // Runs at once up to the first yield; null or a number waits a frame, WaitForSeconds game time.

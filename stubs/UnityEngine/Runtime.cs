@@ -50,7 +50,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { System.Console.WriteLine(message); }
+        public static void Log(object message) { System.Console.WriteLine("Debug: " + message); }
     }
 
     public static class Input
@@ -64,7 +64,7 @@ namespace UnityEngine
     public static class Application
     {
         // Set by Quit, for the host to end its frame loop.
-        public static bool quitRequested { get; private set; }
+        public static bool quitRequested { get; internal set; }
         public static void OpenURL(string url) { System.Console.WriteLine("OpenURL " + url); }
         public static void Quit() { System.Console.WriteLine("Quit"); quitRequested = true; }
     }
