@@ -266,8 +266,8 @@ public class Hedef : MonoBehaviour {
         
         
 
-        // Measures from this object, not from hedef, truncated to whole units.
-        mesafeText.text = "" + (int)Vector3.Distance(transform.position, player.transform.position) + " M";
+        // Measures from hedef, the destination, truncated to whole units.
+        mesafeText.text = "" + (int)Vector3.Distance(hedef.transform.position, player.transform.position) + " M";
     }
     void ZamanHesapla()
     {

@@ -33,6 +33,7 @@ public class KameraManeger : MonoBehaviour{
 	    // single active AudioListener.
 	    if(arkaAynaScript.basili==true)
         {
+            mainKameraListen.enabled = false;
             yakinKameraListen.enabled = false;
             tepeKameraListen.enabled = false;
             arkaKameraListen.enabled = true;

@@ -44,6 +44,8 @@ public class MainMenu : MonoBehaviour {
         Time.timeScale = 1;
         camereAListener.enabled = true;
         menuPanel.SetActive(false);
+        // The menu is closed, so the countdown runs.
+        Hedef.zamanDevam = true;
     }
 
     public void Exit()

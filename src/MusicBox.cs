@@ -302,9 +302,9 @@ public class MusicBox : MonoBehaviour {
         int fade_steps = 20;
         // 20 steps. With fade_time 1 each wait is 0.05 s; with 0 there is no wait.
         float wait_time = (float)fade_time / fade_steps;
-        // With volume 1, each step is 0.0005, so 20 steps move each source by 0.01. Volume =
-        // volume after the loop then sets both sources to full volume.
-        float volume_step = (float)(volume / (fade_steps * 100d));
+        // With volume 1, each step is 0.05, so over 20 steps the new track rises from 0 to the
+        // volume while the old one falls to 0.
+        float volume_step = volume / fade_steps;
 
         sources[0].volume = 0;
 

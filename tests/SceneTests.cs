@@ -43,6 +43,42 @@ public class SceneTests
     }
 
     [Fact]
+    public void Countdown_is_frozen_under_the_menu_and_falls_after_play()
+    {
+        GameScene s = new GameScene();
+        s.Komut("wait 2.5");
+        Assert.Equal("90", s.hedef.zamanText.text);
+        s.Komut("play");
+        s.Komut("wait 3");
+        Assert.Equal("87", s.hedef.zamanText.text);
+    }
+
+    [Fact]
+    public void Mission_fails_when_the_countdown_passes_zero()
+    {
+        GameScene s = new GameScene();
+        s.Komut("play");
+        s.Komut("wait 89");
+        Assert.False(s.hedef.gorevTamamPaneli.activeSelf);
+        s.Komut("wait 3");
+        Hedef h = s.hedef;
+        Assert.Equal("Failed", h.durumText.text);
+        Assert.Equal("-", h.timeText.text);
+        Assert.Equal("-", h.paraText.text);
+        Assert.True(h.gorevTamamPaneli.activeSelf && h.restart.activeSelf);
+        Assert.False(h.next.activeSelf);
+    }
+
+    [Fact]
+    public void Distance_is_measured_to_the_destination()
+    {
+        GameScene s = new GameScene(2);
+        Assert.Equal("125 M", s.hedef.mesafeText.text);
+        s.Komut("pickup");
+        Assert.Equal("75 M", s.hedef.mesafeText.text);
+    }
+
+    [Fact]
     public void Pickup_needs_all_four_corners_held()
     {
         GameScene s = new GameScene();
@@ -92,20 +128,19 @@ public class SceneTests
         Assert.Equal(1, Satirlar("Ad: banner hidden"));
         s.Komut("play");
         Assert.Equal(2, Satirlar("Ad: banner hidden"));
-        s.Komut("wait 90");
         s.Komut("park");
-        s.Komut("wait 2.5");
+        s.Komut("wait 3");
         Assert.Equal(1, Satirlar("Ad: banner shown"));
-        Assert.Equal(0, Satirlar("Ad: interstitial shown"));                // after the 1 s wait
-        s.Komut("wait 1");
+        Assert.Equal(0, Satirlar("Ad: interstitial shown"));                // not 90 s yet
+        // The next mission's countdown runs on and fails at about 78 s; from then on the failure
+        // asks for an interstitial every 30 s.
+        s.Komut("wait 100");
+        Assert.Equal(0, Satirlar("Ad: interstitial shown"));
+        s.Komut("wait 10");
         Assert.Equal(1, Satirlar("Ad: interstitial shown"));
         Assert.Equal(2, Satirlar("Ad: interstitial loaded"));
-
-        Hedef.kaybetti = true;                                              // asks again every 30 s
-        s.Komut("wait 85");
+        s.Komut("wait 75");
         Assert.Equal(1, Satirlar("Ad: interstitial shown"));
-        s.Komut("wait 10");
-        Assert.Equal(2, Satirlar("Ad: interstitial shown"));
     }
 
     [Fact]
@@ -138,21 +173,21 @@ public class SceneTests
         AudioListener[] dinleyiciler = { k.mainKameraListen, k.yakinKameraListen, k.tepeKameraListen, k.arkaKameraListen };
         Camera[] kameralar = { k.mainKamera, k.yakinKamera, k.mainKamera, k.tepeKamera };
         AudioListener[] acik = { k.mainKameraListen, k.yakinKameraListen, k.mainKameraListen, k.tepeKameraListen };
-        for (int gorunum = 0; gorunum < 5; gorunum++)
+        for (int i = 0; i < 4; i++)
         {
-            int i = gorunum % 4;
             Assert.Equal(new[] { kameralar[i] }, new[] { k.mainKamera, k.yakinKamera, k.tepeKamera }.Where(c => c.enabled));
             Assert.Equal(new[] { acik[i] }, dinleyiciler.Where(l => l.enabled));
             Assert.Equal(i == 0, k.mainKamera.GetComponent<CamSmoothFollow>().enabled);
             Assert.Equal(i == 2, k.mainKamera.GetComponent<CamFixTo>().enabled);
             s.Komut("camera");
         }
-        s.Komut("mirror");                                                  // from view 2
+        s.Komut("mirror");                                                  // from view 1, back after 4
         Assert.True(k.arkaAyna.enabled);
         Assert.False(k.mainKamera.enabled || k.yakinKamera.enabled || k.tepeKamera.enabled);
+        Assert.Equal(new[] { k.arkaKameraListen }, dinleyiciler.Where(l => l.enabled));
         s.Komut("release");
-        Assert.True(k.yakinKamera.enabled && k.yakinKameraListen.enabled);
-        Assert.False(k.arkaKameraListen.enabled);
+        Assert.True(k.mainKamera.enabled && k.mainKamera.GetComponent<CamSmoothFollow>().enabled);
+        Assert.Equal(new[] { k.mainKameraListen }, dinleyiciler.Where(l => l.enabled));
     }
 
     [Fact]

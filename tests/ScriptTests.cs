@@ -138,12 +138,31 @@ public class ScriptTests
         Assert.Equal("A", box.Title);
 
         box.Volume = 0.5f;
-        AudioSource[] sources = (AudioSource[])typeof(MusicBox).GetField("sources", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-        Assert.All(sources, s => Assert.Equal(0.5f, s.volume));
+        Assert.All(Kaynaklar(box), s => Assert.Equal(0.5f, s.volume));
         box.Crossfade = 20;
         Assert.Equal(10, box.Crossfade);
         box.Crossfade = -3;
         Assert.Equal(0, box.Crossfade);
+    }
+
+    static AudioSource[] Kaynaklar(MusicBox box)
+    {
+        return (AudioSource[])typeof(MusicBox).GetField("sources", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+    }
+
+    [Fact]
+    public void MusicBox_crossfade_raises_the_new_track_as_the_old_one_falls()
+    {
+        MusicBox box = Muzik(MusicBox.PlayMode.Normal);
+        box.Volume = 0.5f;
+        Run(2.55f);                                                          // half of the 1 s fade to B
+        AudioSource[] sources = Kaynaklar(box);
+        Assert.Equal("B", box.Title);
+        Assert.InRange(sources[0].volume, 0.2f, 0.3f);
+        Assert.Equal(0.5f, sources[0].volume + sources[1].volume, 3);
+        Run(1);
+        Assert.Equal(0.5f, sources[0].volume, 3);
+        Assert.False(sources[1].isPlaying);
     }
 
     [Fact]
