@@ -153,7 +153,6 @@ public class GameScene
     public string Komut(string satir)
     {
         string[] k = satir.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-        string cevap = "";
         try
         {
             switch (k.Length == 0 ? "" : k[0])
@@ -185,8 +184,7 @@ public class GameScene
                     antiRoll.WheelL.transform.position = araba.transform.position + new Vector3(-1, Sayi(k[1]), 0);
                     antiRoll.WheelR.transform.position = araba.transform.position + new Vector3(1, Sayi(k[2]), 0);
                     Engine.Frame(kare);
-                    cevap = "anti-roll force " + antiRoll.rigidbody.force + ", torque " + antiRoll.rigidbody.torque + "\n";
-                    return cevap + Hud();
+                    return "anti-roll force " + antiRoll.rigidbody.force + ", torque " + antiRoll.rigidbody.torque + "\n" + Hud();
                 case "music": Muzik(k); break;
                 case "buy": GameData.ArabaSatinAl(int.Parse(k[1])); break;
                 default: return "unknown command: " + satir;

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInInspector = 2 }
+    public enum HideFlags { HideInInspector = 2 }
 
     public class Object
     {
