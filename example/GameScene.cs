@@ -153,6 +153,7 @@ public class GameScene
     public string Komut(string satir)
     {
         string[] k = satir.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        float a, b;
         try
         {
             switch (k.Length == 0 ? "" : k[0])
@@ -174,15 +175,19 @@ public class GameScene
                     for (float t = Sayi(k[1]); t > kare / 2; t -= kare) Engine.Frame(kare);
                     return Hud();
                 case "mouse":
-                    Input.SetAxis("Mouse X", Sayi(k[1]));
-                    Input.SetAxis("Mouse Y", Sayi(k[2]));
+                    a = Sayi(k[1]);
+                    b = Sayi(k[2]);
+                    Input.SetAxis("Mouse X", a);
+                    Input.SetAxis("Mouse Y", b);
                     Engine.Frame(kare);
                     Input.SetAxis("Mouse X", 0);
                     Input.SetAxis("Mouse Y", 0);
                     return "near camera " + kamera.yakinKamera.transform.localEulerAngles + "\n" + Hud();
                 case "wheels":
-                    antiRoll.WheelL.transform.position = araba.transform.position + new Vector3(-1, Sayi(k[1]), 0);
-                    antiRoll.WheelR.transform.position = araba.transform.position + new Vector3(1, Sayi(k[2]), 0);
+                    a = Sayi(k[1]);
+                    b = Sayi(k[2]);
+                    antiRoll.WheelL.transform.position = araba.transform.position + new Vector3(-1, a, 0);
+                    antiRoll.WheelR.transform.position = araba.transform.position + new Vector3(1, b, 0);
                     Engine.Frame(kare);
                     return "anti-roll force " + antiRoll.rigidbody.force + ", torque " + antiRoll.rigidbody.torque + "\n" + Hud();
                 case "music": Muzik(k); break;
