@@ -2,6 +2,7 @@
 // scene, then calls Frame for each frame; Reset clears the scene before the next one is built.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -42,8 +43,7 @@ namespace UnityEngine
             for (int i = 0; i < components.Count; i++)
                 if (components[i].gameObject.activeSelf && awoken.Add(components[i])) Call(components[i], "Awake");
             Each(c => { if (started.Add(c)) Call(c, "Start"); });
-            foreach (Component c in components.ToArray())
-                if (c is Rigidbody) ((Rigidbody)c).force = ((Rigidbody)c).torque = Vector3.zero;
+            foreach (Rigidbody b in components.OfType<Rigidbody>()) b.force = b.torque = Vector3.zero;
             Each(c => Call(c, "FixedUpdate"));
             Each(c => Call(c, "Update"));
             foreach (Routine r in invokes.ToArray())
@@ -59,8 +59,7 @@ namespace UnityEngine
                     Step(r);
                 }
             Each(c => Call(c, "LateUpdate"));
-            foreach (Component c in components.ToArray())
-                if (c is AudioSource) ((AudioSource)c).Advance(dt);
+            foreach (AudioSource s in components.OfType<AudioSource>()) s.Advance(dt);
         }
 
         // Only enabled MonoBehaviours on active objects are called.
@@ -70,19 +69,18 @@ namespace UnityEngine
                 if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && c.gameObject.activeSelf) call((MonoBehaviour)c);
         }
 
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(System.Type, string, int), MethodInfo> methods = new Dictionary<(System.Type, string, int), MethodInfo>();
 
         internal static void Call(Component c, string method, params object[] args)
         {
-            string key = c.GetType().FullName + "." + method + "/" + args.Length;
+            var key = (c.GetType(), method, args.Length);
             MethodInfo m;
             if (!methods.TryGetValue(key, out m))
-                foreach (MethodInfo found in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (found.Name == method && found.GetParameters().Length == args.Length) methods[key] = m = found;
-            if (m == null) methods[key] = null;
-            else
-                try { m.Invoke(c, args); }
-                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+                methods[key] = m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(f => f.Name == method && f.GetParameters().Length == args.Length);
+            if (m == null) return;
+            try { m.Invoke(c, args); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
 
         // Runs at once up to the first yield; null or a number waits a frame, WaitForSeconds game time.
