@@ -13,14 +13,17 @@ namespace UnityEngine
         public Color color;
     }
 
-    // Keeps its ints in a plain file in the working directory, read and written at each call.
+    // Keeps its ints in a plain file in the working directory: read once, written at each change.
     public static class PlayerPrefs
     {
         const string path = "PlayerPrefs.txt";
+        static Dictionary<string, int> all;
 
         static Dictionary<string, int> Load()
         {
-            return File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+            if (all == null)
+                all = File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+            return all;
         }
 
         public static int GetInt(string key, int defaultValue)
@@ -31,12 +34,15 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value)
         {
-            Dictionary<string, int> all = Load();
-            all[key] = value;
+            Load()[key] = value;
             File.WriteAllLines(path, all.Select(p => p.Key + "=" + p.Value));
         }
 
-        public static void DeleteAll() { File.Delete(path); }
+        public static void DeleteAll()
+        {
+            all = new Dictionary<string, int>();
+            File.Delete(path);
+        }
     }
 
     public static class Time
