@@ -233,10 +233,9 @@ public class GameScene
 
     string Gorunum()
     {
-        // The rear mirror's camera stays on beside the views; held, it is shown alone.
+        if (kamera.arkaAyna.enabled) return "mirror";
         if (kamera.yakinKamera.enabled) return "2 near";
         if (kamera.tepeKamera.enabled) return "4 top";
-        if (!kamera.mainKamera.enabled) return "mirror";
         return kamera.mainKamera.GetComponent<CamFixTo>().enabled ? "3 fixed" : "1 follow";
     }
 

@@ -105,6 +105,7 @@ public class Hedef : MonoBehaviour {
     {
         // The banner is static, so other scripts can toggle it. BannerGoster and BannerGizle need
         // this to have run first, because banner is null until then.
+        if (banner != null) banner.Destroy();
         banner = new BannerView(bannerReklamId, AdSize.SmartBanner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         banner.LoadAd(request);
@@ -123,6 +124,7 @@ public class Hedef : MonoBehaviour {
 
     public void ReklamCagir()
     {
+        if (interstitial != null) interstitial.Destroy();
         interstitial = new InterstitialAd(reklamId);
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -154,9 +156,10 @@ public class Hedef : MonoBehaviour {
 
     void ParkKontrol()
     {
-        // All four corner triggers must stay occupied for a continuous 2 s. If any corner is left,
-        // the else branch restarts the wait. parkEdildi stops the payout from repeating.
-        if (FR.yerlesti && FL.yerlesti && RR.yerlesti && RL.yerlesti && !parkEdildi)
+        // All four corner triggers must stay occupied for a continuous 2 s, after the passenger is
+        // picked up. If any corner is left, the else branch restarts the wait. parkEdildi stops the
+        // payout from repeating.
+        if (FR.yerlesti && FL.yerlesti && RR.yerlesti && RL.yerlesti && yolcuAlindi && !parkEdildi)
         {
             beklemeSuresi -= Time.deltaTime * 1;
             if (beklemeSuresi < 0)

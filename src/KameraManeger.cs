@@ -46,6 +46,7 @@ public class KameraManeger : MonoBehaviour{
         else
         {
             arkaKameraListen.enabled = false;
+            arkaAyna.camera.enabled = false;
 			if(oncekiKamera)
 			{
 				// Decremented because KameraDegistir increments again, so this restores the same

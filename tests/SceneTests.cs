@@ -100,10 +100,15 @@ public class SceneTests
     public void Parking_pays_ten_coins_a_second_left_and_opens_the_next_mission()
     {
         GameScene s = new GameScene();
+        Hedef h = s.hedef;
         s.Komut("play");
         s.Komut("park");
         s.Komut("wait 2.1");
-        Hedef h = s.hedef;
+        Assert.False(h.gorevTamamPaneli.activeSelf);                        // no passenger yet
+        s.Komut("pickup");
+        s.Komut("wait 1.1");
+        s.Komut("park");
+        s.Komut("wait 2.1");
         int kullanilan = int.Parse(h.timeText.text.Replace(" s", ""));
         Assert.Equal("" + (90 - kullanilan) * 10, h.paraText.text);
         Assert.Equal((90 - kullanilan) * 10, GameData.ParaGoster());
@@ -128,11 +133,13 @@ public class SceneTests
         Assert.Equal(1, Satirlar("Ad: banner hidden"));
         s.Komut("play");
         Assert.Equal(2, Satirlar("Ad: banner hidden"));
+        s.Komut("pickup");
+        s.Komut("wait 1.1");
         s.Komut("park");
         s.Komut("wait 3");
         Assert.Equal(1, Satirlar("Ad: banner shown"));
         Assert.Equal(0, Satirlar("Ad: interstitial shown"));                // not 90 s yet
-        // The next mission's countdown runs on and fails at about 78 s; from then on the failure
+        // The next mission's countdown runs on and fails at about 80 s; from then on the failure
         // asks for an interstitial every 30 s.
         s.Komut("wait 100");
         Assert.Equal(0, Satirlar("Ad: interstitial shown"));
@@ -187,6 +194,7 @@ public class SceneTests
         Assert.Equal(new[] { k.arkaKameraListen }, dinleyiciler.Where(l => l.enabled));
         s.Komut("release");
         Assert.True(k.mainKamera.enabled && k.mainKamera.GetComponent<CamSmoothFollow>().enabled);
+        Assert.False(k.arkaAyna.enabled);
         Assert.Equal(new[] { k.mainKameraListen }, dinleyiciler.Where(l => l.enabled));
     }
 

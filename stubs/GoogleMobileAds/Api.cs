@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in: the ad service is not rebuilt. LoadAd makes an ad
-// ready at once; loading, showing and hiding print a line.
+// ready at once; loading, showing, hiding and destroying print a line.
 namespace GoogleMobileAds.Api
 {
     public class AdRequest
@@ -23,6 +23,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { System.Console.WriteLine("Ad: banner loaded"); }
         public void Show() { System.Console.WriteLine("Ad: banner shown"); }
         public void Hide() { System.Console.WriteLine("Ad: banner hidden"); }
+        public void Destroy() { System.Console.WriteLine("Ad: banner destroyed"); }
     }
 
     public class InterstitialAd
@@ -33,5 +34,6 @@ namespace GoogleMobileAds.Api
         public bool IsLoaded() { return loaded; }
         // A shown ad is used up.
         public void Show() { loaded = false; System.Console.WriteLine("Ad: interstitial shown"); }
+        public void Destroy() { loaded = false; System.Console.WriteLine("Ad: interstitial destroyed"); }
     }
 }
