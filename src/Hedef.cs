@@ -93,9 +93,9 @@ public class Hedef : MonoBehaviour {
         // These timers fall every frame in every state. They only matter where ParkKontrol,
         // YolcuKontrol and ReklamGoster compare them to zero. Because of the starting value, the
         // first interstitial cannot show before 90 s.
-        reklamBeklemeSuresi -= Time.deltaTime * 1;
-        yolcubeklemeSuresi -= Time.deltaTime * 1;
-        kaybetmeBeklemeSuresi -= Time.deltaTime * 1;
+        reklamBeklemeSuresi -= Time.deltaTime;
+        yolcubeklemeSuresi -= Time.deltaTime;
+        kaybetmeBeklemeSuresi -= Time.deltaTime;
         ParkKontrol();
         YolcuKontrol();
         Mesafe();
@@ -161,7 +161,7 @@ public class Hedef : MonoBehaviour {
         // payout from repeating.
         if (FR.yerlesti && FL.yerlesti && RR.yerlesti && RL.yerlesti && yolcuAlindi && !parkEdildi)
         {
-            beklemeSuresi -= Time.deltaTime * 1;
+            beklemeSuresi -= Time.deltaTime;
             if (beklemeSuresi < 0)
             {
                 SoundController.Static.playCoinHit();
@@ -231,7 +231,7 @@ public class Hedef : MonoBehaviour {
         // happen only once.
         if (yolcuFL.yerlesti && yolcuFR.yerlesti && yolcuRL.yerlesti && yolcuRR.yerlesti && yolcuAlindi == false)
         {
-            yolcubeklemeSuresi -= Time.deltaTime * 1;
+            yolcubeklemeSuresi -= Time.deltaTime;
 
             if (yolcubeklemeSuresi < 0)
             {

@@ -16,7 +16,6 @@ public class LevelManeger : MonoBehaviour {
             PlayerPrefs.SetInt("lvl",atlanilacakBolum);
             PlayerPrefs.SetInt("YolcuPos", atlanilacakBolum);
         }
-       int mevcutBolum= PlayerPrefs.GetInt("lvl",1);
     }
 	// Use this for initialization
 	void Start () {

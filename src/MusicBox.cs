@@ -213,7 +213,7 @@ public class MusicBox : MonoBehaviour {
 			{
 				try
 				{
-                    sources[1].volume = sources[0].volume = (float)(volume/1d);
+                    sources[1].volume = sources[0].volume = volume;
 				}
                 catch (System.Exception)
 				{
