@@ -32,7 +32,7 @@ public class GameData : MonoBehaviour {
 		PlayerPrefs.SetInt("lvl",lvl);
 	}
 	//Yolcunun spawnlandığı yerleri assignleme.
-	static public void OyuncuPozisyonAtla(int lvl)
+	static public void YolcuPozisyonAtla(int lvl)
 	{
 		// Spawn index wraps every 30 missions, e.g. mission 31 gives 1.
 		PlayerPrefs.SetInt("YolcuPos", lvl % 30);

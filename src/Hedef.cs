@@ -237,7 +237,7 @@ public class Hedef : MonoBehaviour {
             {
                 Debug.Log(PlayerPrefs.GetInt("YolcuPos", 1));
                 // Kept before YolcuYerlestir, which re-reads YolcuPos.
-                GameData.OyuncuPozisyonAtla(PlayerPrefs.GetInt("lvl", 1) + 1);
+                GameData.YolcuPozisyonAtla(PlayerPrefs.GetInt("lvl", 1) + 1);
                 SoundController.Static.PlayZafer();
                 Debug.Log(PlayerPrefs.GetInt("YolcuPos", 1));
                 timeText.text = zamanKullanilan + " s";

@@ -176,7 +176,7 @@ public class ScriptTests
         Assert.Equal("300", data.paraText.text);
         GameData.GorevAtla(5);
         Assert.Equal(5, GameData.AnlikGorev());
-        GameData.OyuncuPozisyonAtla(31);
+        GameData.YolcuPozisyonAtla(31);
         Assert.Equal(1, PlayerPrefs.GetInt("YolcuPos", 0));
     }
 
